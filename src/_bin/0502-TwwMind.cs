@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Borland.Delphi.System;
+using Borland.Vcl.Classes;
+using wwTypes;
+using static wwClasses.Unit;
+using static wwMinds.Unit;
+
+namespace wwMinds;
+public partial class TwwMind
+{
+    [CLSCompliant(false)]
+    [ComVisible(false)]
+    public partial class MindClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
+    {
+        public MindClass()
+        {
+            FInstanceTypeHandle = typeof(TwwMind).TypeHandle;
+        }
+        static MindClass()
+        {
+            Instance = new MindClass();
+            RuntimeHelpers.RunClassConstructor(typeof(TwwMind).TypeHandle);
+        }
+        public virtual object CreateInstance()
+        {
+            return new TwwMind();
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Borland.Delphi.System;
+using Borland.Vcl.Forms;
+using Borland.Vcl.SysUtils;
+using static Borland.Vcl.Forms.Unit;
+using static PoligonForm.Unit;
+
+namespace WormsPoligon
+{
+    public class Unit
+    {
+        static Unit()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.System.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Forms.Unit).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(PoligonForm.Unit).TypeHandle);
+        }
+
+        public static void WormsPoligon()
+        {
+            Application.Initialize();
+            object form = Form1;
+            Application.CreateForm(PoligonForm.TForm1.Form1Factory.Instance, ref form);
+            Form1 = form as PoligonForm.TForm1;
+            Application.Run();
+        }
+    }
+}
+
+namespace wwVelvavelMinds
+{
+    [StructLayout(LayoutKind.Auto)]
+    internal struct HeadMove
+    {
+        public Borland.Vcl.Types.TPoint NewHead;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct PathState
+    {
+        public byte Depth;
+        public Borland.Vcl.Types.TPoint[] NewHead;
+    }
+
+    [StructLayout(LayoutKind.Auto)]
+    internal struct MoveDecision
+    {
+        public Borland.Vcl.Types.TPoint NewHead;
+        public wwTypes.TDirection NewDir;
+        public wwWorms.TwwWorm Worm;
+    }
+
+    [Serializable]
+    [Borland.Delphi.System.TSetElementTypeAttribute(typeof(wwTypes.TDirection))]
+    [Flags]
+    internal enum MindDirections : byte
+    {
+        dtNone = 1,
+        dtStop = 2,
+        dtLeft = 4,
+        dtUp = 8,
+        dtRight = 16,
+        dtDown = 32,
+    }
+}
