@@ -6,7 +6,7 @@ namespace wwStarMind
     /// <remarks>
     /// TwwNode = class(TObject)
     /// </remarks>
-    public class TwwNode
+    public partial class TwwNode
     {
         internal int FCostFromStart;
         internal int FCostToFinish;

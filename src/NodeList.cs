@@ -6,7 +6,7 @@ namespace wwStarMind
     /// <remarks>
     /// TwwNodeList = class(TObjectList)
     /// </remarks>
-    public class TwwNodeList : TObjectList
+    public partial class TwwNodeList : TObjectList
     {
         public virtual void AddNode(TwwNode aNode)
         {

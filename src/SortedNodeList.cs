@@ -7,7 +7,7 @@ namespace wwStarMind
     /// <remarks>
     /// TwwSortedNodeList = class(TwwNodeList)
     /// </remarks>
-    public class TwwSortedNodeList : TwwNodeList
+    public partial class TwwSortedNodeList : TwwNodeList
     {
         public override void AddNode(TwwNode aNode)
         {

@@ -7,7 +7,7 @@ namespace wwStarMind
     /// <remarks>
     /// TAStarMind = class(TwwMind)
     /// </remarks>
-    public class TAStarMind : wwMinds.TwwMind, System.IDisposable
+    public partial class TAStarMind : wwMinds.TwwMind, System.IDisposable
     {
         internal TwwSortedNodeList f_Open;
         internal TwwNodeList f_Closed;
@@ -68,7 +68,7 @@ namespace wwStarMind
                     if (Need_Nb)
                         Neighbour.Free();
                     Dir = (wwTypes.TDirection)((byte)Dir + 1);
-                } while (!(Dir == wwTypes.TDirection.dtLeftUp));
+                } while (Dir <= wwTypes.TDirection.dtDown);
                 f_Closed.AddNode(ReturnPath);
             }
             f_Open.Clear();

@@ -23,7 +23,7 @@ using wwSimpleMind;
 
 namespace PoligonForm 
 {
-public class TForm1 : TForm
+public partial class TForm1 : TForm
 {
 	public TGroupBox GroupBox1;
 	public TLabel Label1;
@@ -45,6 +45,10 @@ public class TForm1 : TForm
 	internal bool FShowIdeas;
 
 	public TForm1(System.ComponentModel.Component AOwner) : base(AOwner) 
+	{
+	}
+
+	public TForm1(System.ComponentModel.Component AOwner, int Dummy, __n5282dcb73b7e25acd120ba7d ADesignClass) : base(AOwner, Dummy, ADesignClass) 
 	{
 	}
 
@@ -94,6 +98,7 @@ public class TForm1 : TForm
 		Button3.Enabled = true;
 		GroupBox1.Enabled = false;
 		FWorld = new TWormsField(aRect);
+		FWorld.OnNewIdea += NewIdea;
 		try {
 			FWorld.MaxWormsCount = ComboBox2.ItemIndex + 1;
 			FWorld.MaxTargetCount = ComboBox3.ItemIndex + 1;
@@ -170,7 +175,7 @@ public class TForm1 : TForm
 				TwwThing aThing = FWorld.ThingAt(Borland.Vcl.Types.Unit.Point(ACol, ARow));
 				if (aThing != null) 
 				{
-					if (aThing.Entity == wwTypes.TwwEntity.weWorm) 
+					if (aThing.Entity == wwTypes.TwwEntity.weLive) 
 					{
 						MapGrid.Canvas.Brush.Color = Unit.WormColor[aThing.Variety];
 					}

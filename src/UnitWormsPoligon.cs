@@ -19,7 +19,7 @@ using Borland.Vcl.Forms;
 
 namespace WormsWorld
 {
-    public class TWormsField : TwwWorld
+    public partial class TWormsField : TwwWorld
     {
         public TWormsField([In] TRect aBounds) : base(aBounds)
         {

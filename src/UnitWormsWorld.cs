@@ -8,7 +8,7 @@ using Borland.Vcl.Types;
 namespace wwClasses 
 {
 /* TWWWORLD */
-public class TwwWorld : IDisposable {
+public partial class TwwWorld : IDisposable {
 	public TwwWorld([System.Runtime.InteropServices.In] TRect aBounds) 
 	{
 		f_Things = new TObjectList();
@@ -44,6 +44,11 @@ public class TwwWorld : IDisposable {
 		wwTypes.TwwEntity CurrentEntity;
 		aThing = null;
 		Result = false;
+		if (!FNotIdea) 
+		{
+			f_Ideas.AddPoint(aPoint);
+			if (f_OnNewIdea != null) f_OnNewIdea(this);
+		}
 		if (IsLegal(aPoint)) 
 		{
 			Index = FMap[aPoint.X, aPoint.Y];
@@ -72,7 +77,7 @@ public class TwwWorld : IDisposable {
 		try 
 		{
 			TwwThing aThing = null;
-			if (IsBusy(aPoint, ref aThing, wwTypes.TwwEntities.weWorm | wwTypes.TwwEntities.weTarget)) 
+			if (IsBusy(aPoint, ref aThing, wwTypes.TwwEntities.weLive | wwTypes.TwwEntities.weNotLive)) 
 			{
 				Result = aThing;
 				return Result;
@@ -228,7 +233,7 @@ public class TwwWorld : IDisposable {
 
 
 /* TWWIDEASS */
-public class TwwIdeas : TwwThing {
+public partial class TwwIdeas : TwwThing {
 	public TwwIdeas([System.Runtime.InteropServices.In] TwwWorld aWorld, [System.Runtime.InteropServices.In] int aLength) : base(aWorld, 0) {
 		Variety = -1;
 	}

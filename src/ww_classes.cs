@@ -458,6 +458,11 @@ namespace wwClasses
             TObjectHelper.Dispatch(this, ref Message);
         }
 
+        public void Free()
+        {
+            TObjectHelper.Free(this);
+        }
+
         static TwwThing()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(wwClasses.Unit).TypeHandle);

@@ -15,7 +15,7 @@ using Borland.Delphi.System;
 
 namespace wwMinds
 {
-    public class TwwMindCenter : TObjectList, IDisposable
+    public partial class TwwMindCenter : TObjectList, IDisposable
     {
         internal string FDataFileName;
         internal TIniFile FDataFile;
@@ -180,6 +180,8 @@ namespace wwMinds
                 {
                     if (((Thing as TwwWorm).Target == null) || (Thing as TwwWorm).Target.IsDead)
                         (Thing as TwwWorm).Target = FindTarget(Thing);
+                    if ((Thing as TwwWorm).Target == null)
+                        return wwTypes.TDirection.dtNone;
                     return Thinking();
                 }
                 else
@@ -226,7 +228,7 @@ namespace wwMinds
             FTotalAge = (FTotalAge + aThing.Age);
             FTotalLength = (FTotalLength + aThing.Length);
             FTotalWorms++;
-            if ((aThing is TwwWorm))
+            if ((aThing is TwwWorm) && ((aThing as TwwWorm).TargetCount > 0))
                 FAverageThinkTime = Borland.Vcl.Math.Unit.Max((FAverageThinkTime), (aThing.Age/(aThing as TwwWorm).TargetCount));
         }
 
@@ -234,7 +236,7 @@ namespace wwMinds
         public int AverageLength { get { return GetAverageLength(); } }
 
         [Browsable(false)]
-        public string Caption { get { return GetCaption(); } }
+        public string Caption { get { return GetCaption() == "" ? GetEnglishCaption() : GetCaption(); } }
 
         [Browsable(false)]
         public string EnglishCaption { get { return GetEnglishCaption(); } }

@@ -14,6 +14,7 @@ public partial class TwwMindCenter : TObjectList, IDisposable
     [ComVisible(false)]
     public partial class MindCenterFactory : Borland.Vcl.Contnrs.TObjectList.__nbc038c68219c841419d8eb42
     {
+        public static MindCenterFactory Instance;
         public MindCenterFactory()
         {
             FInstanceTypeHandle = typeof(TwwMindCenter).TypeHandle;

@@ -14,6 +14,7 @@ public partial class TwwMind
     [ComVisible(false)]
     public partial class MindClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
     {
+        public static MindClass Instance;
         public MindClass()
         {
             FInstanceTypeHandle = typeof(TwwMind).TypeHandle;
@@ -25,7 +26,7 @@ public partial class TwwMind
         }
         public virtual object CreateInstance()
         {
-            return new TwwMind();
+            throw new MemberAccessException("TwwMind is abstract: create one of its minds");
         }
     }
 }

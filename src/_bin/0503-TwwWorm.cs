@@ -21,6 +21,7 @@ public partial class TwwWorm : TwwThing
     [ComVisible(false)]
     public partial class WormFactory : wwClasses.TwwThing.ThingClass
     {
+        public static new WormFactory Instance;
         public WormFactory()
         {
             FInstanceTypeHandle = typeof(TwwWorm).TypeHandle;

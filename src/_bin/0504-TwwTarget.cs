@@ -18,6 +18,7 @@ public partial class TwwTarget : wwClasses.TwwThing
     [ComVisible(false)]
     public partial class TargetFactory : wwClasses.TwwThing.ThingClass
     {
+        public static new TargetFactory Instance;
         public TargetFactory()
         {
             FInstanceTypeHandle = typeof(TwwTarget).TypeHandle;

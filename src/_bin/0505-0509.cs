@@ -23,6 +23,7 @@ namespace wwDummyMind
         [ComVisible(false)]
         public partial class DummyMindFactory : wwMinds.TwwMind.MindClass
         {
+            public static new DummyMindFactory Instance;
             public DummyMindFactory()
             {
                 FInstanceTypeHandle = typeof(TDummyMind).TypeHandle;
@@ -49,6 +50,7 @@ namespace wwVelvavelMinds
         [ComVisible(false)]
         public partial class CarefullMindFactory : wwMinds.TwwMind.MindClass
         {
+            public static new CarefullMindFactory Instance;
             public CarefullMindFactory()
             {
                 FInstanceTypeHandle = typeof(TCarefullMind).TypeHandle;

@@ -10,6 +10,7 @@ public partial class TImpudentMind : wwMinds.TwwMind
     [ComVisible(false)]
     public partial class ImpudentMindFactory : wwMinds.TwwMind.MindClass
     {
+        public static new ImpudentMindFactory Instance;
         public ImpudentMindFactory()
         {
             FInstanceTypeHandle = typeof(TImpudentMind).TypeHandle;

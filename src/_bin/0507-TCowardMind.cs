@@ -10,6 +10,7 @@ public partial class TCowardMind : wwMinds.TwwMind
     [ComVisible(false)]
     public partial class CowardMindFactory : wwMinds.TwwMind.MindClass
     {
+        public static new CowardMindFactory Instance;
         public CowardMindFactory()
         {
             FInstanceTypeHandle = typeof(TCowardMind).TypeHandle;

@@ -10,6 +10,7 @@ public partial class TSimpletonMind : wwMinds.TwwMind
     [ComVisible(false)]
     public partial class SimpletonMindFactory : wwMinds.TwwMind.MindClass
     {
+        public static new SimpletonMindFactory Instance;
         public SimpletonMindFactory()
         {
             FInstanceTypeHandle = typeof(TSimpletonMind).TypeHandle;

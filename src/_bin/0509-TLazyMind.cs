@@ -13,6 +13,7 @@ public partial class TLazyMind : TSimpletonMind
     [ComVisible(false)]
     public partial class LazyMindFactory : TSimpletonMind.SimpletonMindFactory
     {
+        public static new LazyMindFactory Instance;
         public LazyMindFactory()
         {
             FInstanceTypeHandle = typeof(TLazyMind).TypeHandle;

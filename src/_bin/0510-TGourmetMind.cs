@@ -10,6 +10,7 @@ public partial class TGourmetMind : TSimpletonMind
     [ComVisible(false)]
     public partial class GourmetMindFactory : TSimpletonMind.SimpletonMindFactory
     {
+        public static new GourmetMindFactory Instance;
         public GourmetMindFactory()
         {
             FInstanceTypeHandle = typeof(TGourmetMind).TypeHandle;

@@ -14,6 +14,7 @@ public partial class TAStarMind : wwMinds.TwwMind, IDisposable
     [ComVisible(false)]
     public partial class AStarMindFactory : wwMinds.TwwMind.MindClass
     {
+        public static new AStarMindFactory Instance;
         public AStarMindFactory()
         {
             FInstanceTypeHandle = typeof(TAStarMind).TypeHandle;

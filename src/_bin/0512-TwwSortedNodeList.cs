@@ -14,6 +14,7 @@ public partial class TwwSortedNodeList : TwwNodeList
     [ComVisible(false)]
     public partial class SortedNodeListFactory : TwwNodeList.NodeListFactory
     {
+        public static new SortedNodeListFactory Instance;
         public SortedNodeListFactory()
         {
             FInstanceTypeHandle = typeof(TwwSortedNodeList).TypeHandle;

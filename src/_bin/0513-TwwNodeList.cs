@@ -12,6 +12,7 @@ public partial class TwwNodeList : Borland.Vcl.Contnrs.TObjectList
     [ComVisible(false)]
     public partial class NodeListFactory : Borland.Vcl.Contnrs.TObjectList.__nbc038c68219c841419d8eb42
     {
+        public static NodeListFactory Instance;
         public NodeListFactory()
         {
             FInstanceTypeHandle = typeof(TwwNodeList).TypeHandle;

@@ -12,6 +12,7 @@ public partial class TwwNode
     [ComVisible(false)]
     public partial class NodeFactory : Borland.Delphi.System.__na21253d601aa31a4612b438b
     {
+        public static NodeFactory Instance;
         public NodeFactory()
         {
             FInstanceTypeHandle = typeof(TwwNode).TypeHandle;

@@ -26,6 +26,7 @@ public partial class TWormsField : wwClasses.TwwWorld
     [CLSCompliant(false)]
     public partial class WormsFieldFactory : wwClasses.TwwWorld.WorldFactory
     {
+        public static new WormsFieldFactory Instance;
         public WormsFieldFactory()
         {
             FInstanceTypeHandle = typeof(TWormsField).TypeHandle;

@@ -38,6 +38,7 @@ public partial class TForm1 : Borland.Vcl.Forms.TForm
     [ComVisible(false)]
     public partial class Form1Factory : Borland.Vcl.Forms.TForm.__n5b1e0a34e8ae09a62a0eb5a3
     {
+        public static Form1Factory Instance;
         public Form1Factory()
         {
             FInstanceTypeHandle = typeof(TForm1).TypeHandle;

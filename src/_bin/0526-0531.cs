@@ -26,6 +26,9 @@ namespace WormsPoligon
             Form1 = form as PoligonForm.TForm1;
             Application.Run();
         }
+
+        [STAThread]
+        static void Main() { WormsPoligon(); }
     }
 }
 

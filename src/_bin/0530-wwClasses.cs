@@ -21,6 +21,7 @@ public partial class TwwWorld :
     [ComVisible(false)]
     public partial class WorldFactory : Borland.Delphi.System.__na21253d601aa31a4612b438b
     {
+        public static WorldFactory Instance;
         public WorldFactory()
         {
             FInstanceTypeHandle = typeof(TwwWorld).TypeHandle;
@@ -45,6 +46,7 @@ public partial class TwwIdeas : TwwThing
     [ComVisible(false)]
     public partial class IdeasFactory : TwwThing.ThingClass
     {
+        public static new IdeasFactory Instance;
         public IdeasFactory()
         {
             FInstanceTypeHandle = typeof(TwwIdeas).TypeHandle;
@@ -68,6 +70,7 @@ public partial class TwwThing :
     [ComVisible(false)]
     public partial class ThingClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
     {
+        public static ThingClass Instance;
         public ThingClass()
         {
             FInstanceTypeHandle = typeof(TwwThing).TypeHandle;
@@ -90,6 +93,7 @@ public partial class TwwPoint
     [ComVisible(false)]
     public partial class PointClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
     {
+        public static PointClass Instance;
         public PointClass()
         {
             FInstanceTypeHandle = typeof(TwwPoint).TypeHandle;

@@ -8,7 +8,7 @@ namespace wwDummyMind
     using wwUtils;
     using wwWorms;
     
-    public class TDummyMind : TwwMind
+    public partial class TDummyMind : TwwMind
     {
         protected internal override string GetCaption()
         {

@@ -9,7 +9,7 @@ namespace wwSimpleMind
     using wwUtils;
     using wwWorms;
     
-    public class TSimpletonMind : TwwMind
+    public partial class TSimpletonMind : TwwMind
     {
         protected internal override string GetCaption()
         {
@@ -121,7 +121,7 @@ namespace wwSimpleMind
         }
     }
     
-    public class TLazyMind : TSimpletonMind
+    public partial class TLazyMind : TSimpletonMind
     {
         protected internal override string GetCaption()
         {
@@ -140,7 +140,7 @@ namespace wwSimpleMind
         }
     }
     
-    public class TGourmetMind : TSimpletonMind
+    public partial class TGourmetMind : TSimpletonMind
     {
         protected internal override string GetCaption()
         {

@@ -8,7 +8,7 @@ namespace wwVelvavelMinds
     using wwUtils;
     using wwWorms;
     
-    public class TCarefullMind : TwwMind
+    public partial class TCarefullMind : TwwMind
     {
         protected internal override string GetCaption()
         {
@@ -85,7 +85,7 @@ namespace wwVelvavelMinds
                     wwUtils.Unit.MovePoint(Move.NewHead, NearDir, ref Near);
                     if (Self.IsFree(Near))
                     {
-                        FDir = TDirection.dtStop;
+                        FDir = TDirection.dtLeft;
                         Index = 4;
                         do
                         {
@@ -111,7 +111,7 @@ namespace wwVelvavelMinds
         }
     }
     
-    public class TImpudentMind : TwwMind
+    public partial class TImpudentMind : TwwMind
     {
         protected internal override string GetCaption()
         {
@@ -240,7 +240,7 @@ namespace wwVelvavelMinds
             }
             if (Self.IsFree(f.NewHead[N - 1]))
             {
-                NextDir = TDirection.dtStop;
+                NextDir = TDirection.dtLeft;
                 Counter = 4;
                 do
                 {
@@ -262,7 +262,7 @@ namespace wwVelvavelMinds
         }
     }
     
-    public class TCowardMind : TwwMind
+    public partial class TCowardMind : TwwMind
     {
         protected internal override string GetCaption()
         {

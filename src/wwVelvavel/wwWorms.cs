@@ -10,7 +10,7 @@ namespace wwWorms
     using wwTypes;
     using wwUtils;
     
-    public class TwwWorm : TwwThing
+    public partial class TwwWorm : TwwThing
     {
         internal TwwMind f_Mind;
         internal TwwMindCenter f_MindCenter;
@@ -149,14 +149,14 @@ namespace wwWorms
                 this[i].Position = this.Head.Position;
                 ta = this[i].Position;
                 tb = this.Head.Position;
-                ta.X = tb.X;
+                ta.X = tb.X - i;
                 this[i].Position = ta;
                 this[i].Value = 2;
             }
             this.Tail.Position = this.Head.Position;
             tc = this[i].Position;
             td = this.Tail.Position;
-            tc.X = td.X;
+            tc.X = td.X - i;
             this.Tail.Position = tc;
             this.Tail.Value = 12;
             this.FTargetCount = 0;
@@ -251,7 +251,7 @@ namespace wwWorms
         }
     }
 
-    public class TwwTarget : TwwThing
+    public partial class TwwTarget : TwwThing
     {
         internal int f_Power;
         internal int FPower;
