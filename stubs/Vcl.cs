@@ -54,9 +54,13 @@ namespace Borland.Vcl.Forms
             System.Windows.Forms.Application.Run(MainForm);
         }
 
+        internal int FProcessing;
+
         public void ProcessMessages()
         {
-            System.Windows.Forms.Application.DoEvents();
+            FProcessing++;
+            try { System.Windows.Forms.Application.DoEvents(); }
+            finally { FProcessing--; }
         }
     }
 
@@ -105,6 +109,22 @@ namespace Borland.Vcl.Forms
         /// <summary>VCL's CreateNew: an empty form, without its form file.</summary>
         public TForm(Component AOwner, int Dummy, __n5282dcb73b7e25acd120ba7d ADesignClass)
         {
+        }
+
+        Timer FCloseLater;
+
+        // as in VCL, closing the main form only asks the application to end: while a handler runs
+        // ProcessMessages the form stays, and it closes once that handler has returned
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            bool Later = this == Unit.Application.MainForm && Unit.Application.FProcessing > 0;
+            e.Cancel |= Later;
+            if (Later && FCloseLater == null)
+            {
+                FCloseLater = new Timer { Interval = 10, Enabled = true };
+                FCloseLater.Tick += delegate { if (Unit.Application.FProcessing == 0) { FCloseLater.Stop(); Close(); } };
+            }
+            base.OnFormClosing(e);
         }
 
         public int ClientHeight

@@ -174,21 +174,27 @@ public class FormTests
     }
 
     [Fact]
-    public void ClosingTheWindowAfterStopEndsTheProgram()
+    public void ClosingTheWindowDuringARunEndsTheProgramAfterStop()
     {
         object Form = null;
         Application.CreateForm(TForm1.Form1Factory.Instance, ref Form);
         TForm1 Form1 = (TForm1)Form;
+        bool Stayed = false;
         Timer Timer = new Timer { Interval = 100 };
         Timer.Tick += delegate
         {
             Timer.Stop();
-            Run(Form1, Tick => Tick == 5);
-            Form1.Close();
+            Run(Form1, Tick =>
+            {
+                if (Tick == 2)
+                    Form1.Close();
+                Stayed = Form1.Visible && !Form1.IsDisposed;
+                return Tick == 5;
+            });
         };
         Timer.Start();
         Application.Run();
-        Assert.True(Form1.IsDisposed);
+        Assert.True(Stayed && Form1.IsDisposed);
         Assert.Equal(8, Rows(Form1));
     }
 }
