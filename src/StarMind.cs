@@ -51,13 +51,14 @@ namespace wwStarMind
                     if (IsFree(Neighbour.Position))
                     {
                         NewCost = ReturnPath.CostFromStart + CalcCost(ReturnPath.Position, Neighbour.Position);
-                        if ((f_Open.HaveNode(Neighbour) || f_Closed.HaveNode(Neighbour)) && (Neighbour.CostFromStart <= NewCost))
+                        if ((f_Open.HaveNode(Neighbour) || f_Closed.HaveNode(Neighbour)) && ((f_Open.NodeAt(Neighbour.Position) ?? f_Closed.NodeAt(Neighbour.Position)).CostFromStart <= NewCost))
                         {
                         }
                         else
                         {
                             Neighbour.CostFromStart = NewCost;
                             f_Closed.RemoveNode(Neighbour);
+                            f_Open.RemoveNode(Neighbour);
                             if (!f_Open.HaveNode(Neighbour))
                             {
                                 f_Open.AddNode(Neighbour);

@@ -121,7 +121,7 @@ public partial class TForm1 : TForm
 				Borland.Vcl.Forms.Unit.Application.ProcessMessages();
 				Borland.Vcl.SysUtils.Unit.Sleep(25);
 			} 
-			while(FCAncel == false);
+			while(FCAncel == false && !Borland.Vcl.Forms.Unit.Application.Terminated);
 			FWorld.MindCenter.Resort();
 			ListView1.Items.Clear();
 			for (i = FWorld.MindCenter.Count - 1; i >= 0; i--) 

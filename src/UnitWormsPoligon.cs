@@ -240,14 +240,14 @@ namespace WormsWorld
             int i, j, k;
 
             k = 0;
-            j = MaxTargetCount - 1;
+            j = Count - 1;
             i = k;
             if (j >= i)
             {
                 j++;
                 do 
                 {
-                    this[i].Ressurect();
+                    if (base[i] is TwwTarget) base[i].Ressurect();
                     i++;
                 } while(i != j);
             }

@@ -121,6 +121,7 @@ public partial class TwwWorld : IDisposable {
 		object aObject;
 		aObject = f_Things.get_Items(aIndex);
 		f_Things.Delete(aIndex);
+		for (int i = aIndex; i <= Count - 1; i++) this[i].FAbsoluteIndex = i;
 		Borland.Vcl.SysUtils.Unit.FreeAndNil(ref aObject);
 	}
 

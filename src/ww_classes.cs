@@ -129,6 +129,7 @@ namespace wwClasses
                     idx1++;
                 };
             };
+            if ((Length < 2)) return;
             switch (wwUtils.Unit.CalcDir(GetPoint((Length - 1)).Position, GetPoint(((Length - 1) - 1)).Position, wwTypes.TwwFavoriteType.ftVertical))
             {
                 case wwTypes.TDirection.dtUp : 
@@ -222,7 +223,7 @@ namespace wwClasses
                 for (i = idx1; i <= stop0; ++i)
                 {
                     t = new TwwPoint();
-                    if ((Length > 1))
+                    if ((Length > 0))
                         t.Position = Tail.Position;
                     f_Points.Add(t);
                 }

@@ -89,7 +89,7 @@ namespace wwMinds
                     cnt = (cnt + idx);
                     idx4++;
                 };
-                cnt = Borland.Vcl.Math.Unit.RandomFrom(arr);
+                cnt = arr[Borland.Delphi.System.Unit.Random(cnt)];
                 return this[cnt];
             }
             else

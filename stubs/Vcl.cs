@@ -56,6 +56,9 @@ namespace Borland.Vcl.Forms
 
         internal int FProcessing;
 
+        // set when the main form is closed while a handler runs ProcessMessages: the program is asked to end
+        public bool Terminated;
+
         public void ProcessMessages()
         {
             FProcessing++;
@@ -113,12 +116,13 @@ namespace Borland.Vcl.Forms
 
         Timer FCloseLater;
 
-        // as in VCL, closing the main form only asks the application to end: while a handler runs
-        // ProcessMessages the form stays, and it closes once that handler has returned
+        // as in VCL, closing the main form only asks the application to end (Terminated): while a handler
+        // runs ProcessMessages the form stays, and it closes once that handler has returned
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             bool Later = this == Unit.Application.MainForm && Unit.Application.FProcessing > 0;
             e.Cancel |= Later;
+            Unit.Application.Terminated |= Later;
             if (Later && FCloseLater == null)
             {
                 FCloseLater = new Timer { Interval = 10, Enabled = true };

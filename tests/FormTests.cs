@@ -174,12 +174,13 @@ public class FormTests
     }
 
     [Fact]
-    public void ClosingTheWindowDuringARunEndsTheProgramAfterStop()
+    public void ClosingTheWindowDuringARunEndsTheRunAndThenTheProgram()
     {
         object Form = null;
         Application.CreateForm(TForm1.Form1Factory.Instance, ref Form);
         TForm1 Form1 = (TForm1)Form;
         bool Stayed = false;
+        int LastTick = 0;
         Timer Timer = new Timer { Interval = 100 };
         Timer.Tick += delegate
         {
@@ -189,12 +190,15 @@ public class FormTests
                 if (Tick == 2)
                     Form1.Close();
                 Stayed = Form1.Visible && !Form1.IsDisposed;
-                return Tick == 5;
+                LastTick = Tick;
+                return Tick == 50;
             });
         };
         Timer.Start();
         Application.Run();
+        Application.Terminated = false;
         Assert.True(Stayed && Form1.IsDisposed);
+        Assert.True(LastTick < 50, "the run went on until Stop");
         Assert.Equal(8, Rows(Form1));
     }
 }

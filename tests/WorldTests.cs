@@ -50,23 +50,69 @@ public class WorldTests
         World.Free();
     }
 
+    // a mind that always stands still
+    class StandStillMind : wwMinds.TwwMind
+    {
+        protected override string GetCaption() { return "Stand still"; }
+        protected override TDirection Thinking() { return TDirection.dtStop; }
+    }
+
     [Fact]
-    public void AWormDyingBeforeItAteIsCounted()
+    public void AWormIsCountedOnceWhenItDies()
     {
         TwwWorm Worm = Field(40, 30, 1, 1).get_Worms(0);
         int Worms = Worm.Mind.TotalWorms;
         Worm.Die();
         Assert.Equal(Worms + 1, Worm.Mind.TotalWorms);
+        // 21 cells standing still: 16, 11, 6, and on the fourth stop it shrinks to 5 and dies
+        TWormsField World = Field(40, 30, 1, 1);
+        World.MindCenter.Clear();
+        World.MindCenter.AddMind(new StandStillMind());
+        Worm = World.get_Worms(0);
+        Worm.Ressurect();
+        Worm.Enlarge(16);
+        for (int Turn = 0; Turn < 4; Turn++)
+            Worm.Update();
+        Assert.True(Worm.IsDead);
+        Assert.Equal(1, Worm.Mind.TotalWorms);
     }
 
     [Fact]
-    public void AWormWithNoLiveTargetWaitsWhateverItsMind()
+    public void WhenNoTargetIsLiveTheWormsWaitAndTheTargetsComeBack()
     {
         TWormsField World = Field(40, 30, 2, 1);
         World[0].Die();
         TwwWorm Worm = World.get_Worms(1);
         for (int i = 0; i < World.MindCenter.Count; i++)
             Assert.Equal(TDirection.dtNone, World.MindCenter[i].Think(Worm));
+        Worm.Target = null;
+        Assert.True(Worm.Eat(Unit.Point(0, 0)));
+        World.InstantRessurectTargets = false;
+        World.Update();
+        Assert.Equal(1, World.TargetCount);
+    }
+
+    [Fact]
+    public void AThingOfOneCellMoves()
+    {
+        TRect aRect = new TRect();
+        aRect.Right = 10;
+        aRect.Bottom = 10;
+        TwwThing Thing = new TwwThing(new TwwWorld(aRect), 1);
+        Thing.Direction = TDirection.dtRight;
+        Thing.Update();
+        Assert.Equal(Unit.Point(1, 0), Thing.Head.Position);
+    }
+
+    [Fact]
+    public void ThingsKeepTheirPlaceOnTheMapWhenTheWormsAreSetAgain()
+    {
+        TWormsField World = Field(40, 30, 2, 1);
+        World.MaxWormsCount = 1;
+        World.InstantRessurectWorms = false;
+        World.get_Worms(0).Die();
+        World.Update();
+        Assert.Same(World[0], World.ThingAt(World[0].Head.Position));
     }
 
     [Fact]

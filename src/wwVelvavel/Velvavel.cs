@@ -322,7 +322,7 @@ namespace wwVelvavelMinds
                 d.NewDir = TempDir;
             }
             wwUtils.Unit.MovePoint(d.Worm.Head.Position, d.NewDir, ref d.NewHead);
-            if (d.Worm.IsMe(d.NewHead) && (d.Worm.ToHead(d.NewHead) != TDirection.dtStop))
+            if (d.Worm.IsMe(d.NewHead) && (d.Worm.ToTail(d.NewHead) != TDirection.dtStop))
             {
                 d.NewDir = d.Worm.ToTail(d.NewHead);
             }

@@ -56,7 +56,7 @@ namespace wwWorms
         {
             this.Enlarge(-5);
             this.FStopTurns++;
-            if (this.FStopTurns > 3)
+            if (this.FStopTurns > 3 && this.IsLive)
             {
                 this.Die();
             }
@@ -83,7 +83,7 @@ namespace wwWorms
         public override bool Eat(TPoint aPOint)
         {
             TwwThing ta;
-            if (wwUtils.Unit.Equal(aPOint, this.Target.Head.Position))
+            if (this.Target != null && wwUtils.Unit.Equal(aPOint, this.Target.Head.Position))
             {
                 this.Enlarge((this.Target as TwwTarget).Power);
                 this.FTargetCount++;
