@@ -28,6 +28,7 @@ namespace wwStarMind
             Path.A = A;
             TwwNode Neighbour;
             TwwNode ReturnPath;
+            TwwNode Known;
             wwTypes.TDirection Dir;
             int NewCost;
             bool Need_Nb;
@@ -51,7 +52,8 @@ namespace wwStarMind
                     if (IsFree(Neighbour.Position))
                     {
                         NewCost = ReturnPath.CostFromStart + CalcCost(ReturnPath.Position, Neighbour.Position);
-                        if ((f_Open.HaveNode(Neighbour) || f_Closed.HaveNode(Neighbour)) && ((f_Open.NodeAt(Neighbour.Position) ?? f_Closed.NodeAt(Neighbour.Position)).CostFromStart <= NewCost))
+                        Known = f_Open.NodeAt(Neighbour.Position) ?? f_Closed.NodeAt(Neighbour.Position);
+                        if ((Known != null) && (Known.CostFromStart <= NewCost))
                         {
                         }
                         else
