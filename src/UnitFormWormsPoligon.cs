@@ -48,7 +48,7 @@ public partial class TForm1 : TForm
 	{
 	}
 
-	public TForm1(System.ComponentModel.Component AOwner, int Dummy, __n5282dcb73b7e25acd120ba7d ADesignClass) : base(AOwner, Dummy, ADesignClass) 
+	public TForm1(System.ComponentModel.Component AOwner, int Dummy, TDesignClass ADesignClass) : base(AOwner, Dummy, ADesignClass) 
 	{
 	}
 

@@ -33,11 +33,6 @@ namespace Borland.Delphi.System
         public TClass FClassParent;
     }
 
-    /// <summary>The base of the metaclasses (factories) that src/_bin declares.</summary>
-    public class __na21253d601aa31a4612b438b : TClass
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Enum)]
     public class TSetElementTypeAttribute : Attribute
     {
@@ -166,11 +161,11 @@ namespace Borland.Vcl.Contnrs
     /// <summary>A list of objects that frees the objects it owns when they leave it.</summary>
     public class TObjectList : IDisposable
     {
-        public class __nbc038c68219c841419d8eb42 : __na21253d601aa31a4612b438b
+        public class ObjectListFactory : TClass
         {
-            public static __nbc038c68219c841419d8eb42 __nb235c1e93c71e7796b98d39c = new __nbc038c68219c841419d8eb42();
+            public static ObjectListFactory Instance = new ObjectListFactory();
 
-            public __nbc038c68219c841419d8eb42()
+            public ObjectListFactory()
             {
                 FInstanceTypeHandle = typeof(TObjectList).TypeHandle;
             }

@@ -23,7 +23,7 @@ namespace Borland.Vcl.Forms
     }
 
     /// <summary>The design class that CreateInstanceWithDummy may be given.</summary>
-    public class __n5282dcb73b7e25acd120ba7d
+    public class TDesignClass
     {
     }
 
@@ -42,7 +42,7 @@ namespace Borland.Vcl.Forms
         }
 
         /// <summary>Creates a form through its metaclass; the first one made is the main form.</summary>
-        public void CreateForm(TForm.__n5b1e0a34e8ae09a62a0eb5a3 InstanceClass, ref object Reference)
+        public void CreateForm(TForm.FormFactory InstanceClass, ref object Reference)
         {
             Reference = InstanceClass.CreateInstance(this);
             if (MainForm == null)
@@ -69,11 +69,11 @@ namespace Borland.Vcl.Forms
 
     public class TForm : Form
     {
-        public class __n5b1e0a34e8ae09a62a0eb5a3 : Borland.Delphi.System.__na21253d601aa31a4612b438b
+        public class FormFactory : Borland.Delphi.System.TClass
         {
-            public static __n5b1e0a34e8ae09a62a0eb5a3 __nb235c1e93c71e7796b98d39c = new __n5b1e0a34e8ae09a62a0eb5a3();
+            public static FormFactory Instance = new FormFactory();
 
-            public __n5b1e0a34e8ae09a62a0eb5a3()
+            public FormFactory()
             {
                 FInstanceTypeHandle = typeof(TForm).TypeHandle;
             }
@@ -83,7 +83,7 @@ namespace Borland.Vcl.Forms
                 return new TForm(AOwner);
             }
 
-            public virtual object CreateInstanceWithDummy(Component AOwner, int Dummy = 0, __n5282dcb73b7e25acd120ba7d ADesignClass = null)
+            public virtual object CreateInstanceWithDummy(Component AOwner, int Dummy = 0, TDesignClass ADesignClass = null)
             {
                 return new TForm(AOwner, Dummy, ADesignClass);
             }
@@ -110,7 +110,7 @@ namespace Borland.Vcl.Forms
         }
 
         /// <summary>VCL's CreateNew: an empty form, without its form file.</summary>
-        public TForm(Component AOwner, int Dummy, __n5282dcb73b7e25acd120ba7d ADesignClass)
+        public TForm(Component AOwner, int Dummy, TDesignClass ADesignClass)
         {
         }
 

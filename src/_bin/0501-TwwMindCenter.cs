@@ -12,13 +12,13 @@ public partial class TwwMindCenter : TObjectList, IDisposable
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class MindCenterFactory : Borland.Vcl.Contnrs.TObjectList.__nbc038c68219c841419d8eb42
+    public partial class MindCenterFactory : Borland.Vcl.Contnrs.TObjectList.ObjectListFactory
     {
-        public static MindCenterFactory Instance;
+        public static new MindCenterFactory Instance;
         public MindCenterFactory()
         {
             FInstanceTypeHandle = typeof(TwwMindCenter).TypeHandle;
-            FClassParent = Borland.Vcl.Contnrs.TObjectList.__nbc038c68219c841419d8eb42.__nb235c1e93c71e7796b98d39c;
+            FClassParent = Borland.Vcl.Contnrs.TObjectList.ObjectListFactory.Instance;
         }
         static MindCenterFactory()
         {

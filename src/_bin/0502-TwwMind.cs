@@ -12,7 +12,7 @@ public partial class TwwMind
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class MindClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
+    public partial class MindClass : Borland.Delphi.System.TClass
     {
         public static MindClass Instance;
         public MindClass()

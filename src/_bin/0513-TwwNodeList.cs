@@ -10,13 +10,13 @@ public partial class TwwNodeList : Borland.Vcl.Contnrs.TObjectList
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class NodeListFactory : Borland.Vcl.Contnrs.TObjectList.__nbc038c68219c841419d8eb42
+    public partial class NodeListFactory : Borland.Vcl.Contnrs.TObjectList.ObjectListFactory
     {
-        public static NodeListFactory Instance;
+        public static new NodeListFactory Instance;
         public NodeListFactory()
         {
             FInstanceTypeHandle = typeof(TwwNodeList).TypeHandle;
-            FClassParent = Borland.Vcl.Contnrs.TObjectList.__nbc038c68219c841419d8eb42.__nb235c1e93c71e7796b98d39c;
+            FClassParent = Borland.Vcl.Contnrs.TObjectList.ObjectListFactory.Instance;
         }
         static NodeListFactory()
         {

@@ -10,7 +10,7 @@ public partial class TwwNode
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class NodeFactory : Borland.Delphi.System.__na21253d601aa31a4612b438b
+    public partial class NodeFactory : Borland.Delphi.System.TClass
     {
         public static NodeFactory Instance;
         public NodeFactory()

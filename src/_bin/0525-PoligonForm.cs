@@ -36,13 +36,13 @@ public partial class TForm1 : Borland.Vcl.Forms.TForm
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class Form1Factory : Borland.Vcl.Forms.TForm.__n5b1e0a34e8ae09a62a0eb5a3
+    public partial class Form1Factory : Borland.Vcl.Forms.TForm.FormFactory
     {
-        public static Form1Factory Instance;
+        public static new Form1Factory Instance;
         public Form1Factory()
         {
             FInstanceTypeHandle = typeof(TForm1).TypeHandle;
-            FClassParent = Borland.Vcl.Forms.TForm.__n5b1e0a34e8ae09a62a0eb5a3.__nb235c1e93c71e7796b98d39c;
+            FClassParent = Borland.Vcl.Forms.TForm.FormFactory.Instance;
         }
 
         static Form1Factory()
@@ -56,7 +56,7 @@ public partial class TForm1 : Borland.Vcl.Forms.TForm
             return new TForm1(AOwner);
         }
 
-        public override object CreateInstanceWithDummy(System.ComponentModel.Component AOwner, int Dummy = 0, Borland.Vcl.Forms.__n5282dcb73b7e25acd120ba7d ADesignClass = default(Borland.Vcl.Forms.__n5282dcb73b7e25acd120ba7d))
+        public override object CreateInstanceWithDummy(System.ComponentModel.Component AOwner, int Dummy = 0, Borland.Vcl.Forms.TDesignClass ADesignClass = default(Borland.Vcl.Forms.TDesignClass))
         {
             return new TForm1(AOwner, Dummy, ADesignClass);
         }

@@ -19,7 +19,7 @@ public partial class TwwWorld :
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class WorldFactory : Borland.Delphi.System.__na21253d601aa31a4612b438b
+    public partial class WorldFactory : Borland.Delphi.System.TClass
     {
         public static WorldFactory Instance;
         public WorldFactory()
@@ -68,7 +68,7 @@ public partial class TwwThing :
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class ThingClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
+    public partial class ThingClass : Borland.Delphi.System.TClass
     {
         public static ThingClass Instance;
         public ThingClass()
@@ -91,7 +91,7 @@ public partial class TwwPoint
 {
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public partial class PointClass : Borland.Delphi.System.__na21253d601aa31a4612b438b
+    public partial class PointClass : Borland.Delphi.System.TClass
     {
         public static PointClass Instance;
         public PointClass()
