@@ -7,7 +7,6 @@ using Borland.Vcl.Types;
 
 namespace wwClasses 
 {
-/* TWWWORLD */
 public partial class TwwWorld : IDisposable {
 	public TwwWorld([System.Runtime.InteropServices.In] TRect aBounds) 
 	{
@@ -229,11 +228,9 @@ public partial class TwwWorld : IDisposable {
 	public void Free()  {
 		TObjectHelper.Free(this);
 	}
-/* TWWWORLD */
 }
 
 
-/* TWWIDEASS */
 public partial class TwwIdeas : TwwThing {
 	public TwwIdeas([System.Runtime.InteropServices.In] TwwWorld aWorld, [System.Runtime.InteropServices.In] int aLength) : base(aWorld, 0) {
 		Variety = -1;
@@ -241,7 +238,6 @@ public partial class TwwIdeas : TwwThing {
 	public override void Ressurect() {
 		Length = 0;
 	}
-/* TWWIDEASS */
 }
 
 }
