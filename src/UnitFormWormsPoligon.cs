@@ -56,7 +56,6 @@ public partial class TForm1 : TForm
 		int i;
 		TListItem aItem;
 		TRect aRect;
-		TDrawGrid aGrid;
 
 		aRect = new TRect();
 		aRect.Left = 0;
@@ -79,11 +78,10 @@ public partial class TForm1 : TForm
 				aRect.Bottom = 64;
 				break;
 		}
-		aGrid = MapGrid;
-		aGrid.ColCount = aRect.Right + 1;
-		aGrid.DefaultColWidth = (aGrid.Width - aGrid.ColCount) / aGrid.ColCount;
-		aGrid.RowCount = aRect.Bottom + 1;
-		aGrid.DefaultRowHeight = (aGrid.Height - aGrid.RowCount) / aGrid.RowCount;
+		MapGrid.ColCount = aRect.Right + 1;
+		MapGrid.DefaultColWidth = (MapGrid.Width - MapGrid.ColCount) / MapGrid.ColCount;
+		MapGrid.RowCount = aRect.Bottom + 1;
+		MapGrid.DefaultRowHeight = (MapGrid.Height - MapGrid.RowCount) / MapGrid.RowCount;
 		ListView1.Items.Clear();
 		for (i = 0; i != 5; i++) {
 			aItem = ListView1.Items.Add();

@@ -24,15 +24,14 @@ namespace WormsWorld
         public TWormsField([In] TRect aBounds) : base(aBounds)
         {
             FMindCenter = new TwwMindCenter(Borland.Vcl.SysUtils.Unit.ChangeFileExt(Borland.Vcl.Forms.Unit.Application.ExeName, ".dat"));
-            TwwMindCenter  mind = FMindCenter;
-                mind.AddMind(new TDummyMind());
-                mind.AddMind(new TCarefullMind());
-                mind.AddMind(new TImpudentMind());
-                mind.AddMind(new TCowardMind());
-                mind.AddMind(new TSimpletonMind());
-                mind.AddMind(new TLazyMind());
-                mind.AddMind(new TGourmetMind());
-                mind.AddMind(new TAStarMind());
+            FMindCenter.AddMind(new TDummyMind());
+            FMindCenter.AddMind(new TCarefullMind());
+            FMindCenter.AddMind(new TImpudentMind());
+            FMindCenter.AddMind(new TCowardMind());
+            FMindCenter.AddMind(new TSimpletonMind());
+            FMindCenter.AddMind(new TLazyMind());
+            FMindCenter.AddMind(new TGourmetMind());
+            FMindCenter.AddMind(new TAStarMind());
         }
 
         public override void Dispose() {
@@ -136,14 +135,11 @@ namespace WormsWorld
         internal TwwWorm GetWorms(int Index)  {
             int i;
             TwwThing aThing;
-            int j;
             int k = 0;
             TwwWorm Result = null;
-            int l = 0;
-            i = Count - 1;
-            for (j = l; j <= i; j++) 
+            for (i = 0; i <= Count - 1; i++) 
             {
-                aThing = base[j];
+                aThing = base[i];
                 if (aThing is TwwWorm) 
                 {
                     if (k == Index) 
@@ -198,8 +194,6 @@ namespace WormsWorld
         }
         internal void SetMaxWormsCount([In] int Value) {
             int i;
-            int j;
-            int k;
             FMaxWormsCount = Value;
             i = 0;
             while (i < Count) 
@@ -213,17 +207,9 @@ namespace WormsWorld
                     i++;
                 }
             }
-            k = 0;
-            j = MaxWormsCount - 1;
-            i = k;
-            if (j >= i)
+            for (i = 0; i <= MaxWormsCount - 1; i++)
             {
-                j++;
-                do 
-                {
-                    AddThing(new TwwWorm(this, FMindCenter, i));
-                    i++;
-                } while (i != j);
+                AddThing(new TwwWorm(this, FMindCenter, i));
             }
         }
 		protected internal override void Ressurect([In] TwwThing aThing) {
@@ -237,35 +223,19 @@ namespace WormsWorld
 	        }
         }
         protected internal void RessurectTargets() {
-            int i, j, k;
+            int i;
 
-            k = 0;
-            j = Count - 1;
-            i = k;
-            if (j >= i)
+            for (i = 0; i <= Count - 1; i++)
             {
-                j++;
-                do 
-                {
-                    if (base[i] is TwwTarget) base[i].Ressurect();
-                    i++;
-                } while(i != j);
+                if (base[i] is TwwTarget) base[i].Ressurect();
             }
         }
         protected internal void RessurectWorms() {
-            int i, j, k;
+            int i;
 
-            k = 0;
-            j = MaxWormsCount - 1;
-            i = k;
-            if (j >= i)
+            for (i = 0; i <= MaxWormsCount - 1; i++)
             {
-                j++;
-                do 
-                {
-                    get_Worms(i).Ressurect();
-                    i++;
-                } while(i != j);
+                get_Worms(i).Ressurect();
             }
         }
 
