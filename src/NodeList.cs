@@ -23,8 +23,7 @@ namespace wwStarMind
             TwwNode Result_;
             int i;
             Result_ = null;
-            int LastIndex;
-            for (i = 0, LastIndex = base.Count - 1; (i <= LastIndex); ++i)
+            for (i = 0; i <= base.Count - 1; ++i)
                 if (wwUtils.Unit.Equal(((TwwNode)(base.get_Items(i))).Position, aPoint))
             {
                 Result_ = (TwwNode)(base.get_Items(i));
@@ -36,8 +35,7 @@ namespace wwStarMind
         {
             TwwNode Node;
             int i;
-            int LastIndex;
-            for (i = 0, LastIndex = base.Count - 1; (i <= LastIndex); ++i)
+            for (i = 0; i <= base.Count - 1; ++i)
             {
                 Node = (TwwNode)(base.get_Items(i));
                 if (wwUtils.Unit.Equal(aNode.Position, Node.Position))

@@ -135,12 +135,11 @@ namespace wwStarMind
             wwTypes.TDirection Result_;
             wwClasses.TwwThing OldTarget;
             int i;
-            int LastIndex;
             me.Target = ((WormsWorld.TWormsField)(Thing.World)).NearestTarget(Thing.Head.Position);
             if (IsBusy(me.Target.Head.Position))
             {
                 OldTarget = me.Target;
-                for (i = 0, LastIndex = ((WormsWorld.TWormsField)(Thing.World)).TargetCount - 1; (i <= LastIndex); ++i)
+                for (i = 0; i <= ((WormsWorld.TWormsField)(Thing.World)).TargetCount - 1; ++i)
                     if (!(Object.Equals(((WormsWorld.TWormsField)(Thing.World))[i], OldTarget)))
                 {
                     me.Target = ((WormsWorld.TWormsField)(Thing.World))[i];
@@ -152,7 +151,7 @@ namespace wwStarMind
             if (Result_ == wwTypes.TDirection.dtStop)
             {
                 OldTarget = me.Target;
-                for (i = 0, LastIndex = ((WormsWorld.TWormsField)(Thing.World)).TargetCount - 1; (i <= LastIndex); ++i)
+                for (i = 0; i <= ((WormsWorld.TWormsField)(Thing.World)).TargetCount - 1; ++i)
                     if (!(Object.Equals(((WormsWorld.TWormsField)(Thing.World))[i], OldTarget)))
                 {
                     me.Target = ((WormsWorld.TWormsField)(Thing.World))[i];

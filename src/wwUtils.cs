@@ -149,11 +149,10 @@ namespace wwUtils
             else if (Delta.Y < 0)
                 Delta.Y = 1;
             Result_ = TDirection.dtStop;
-            int LastIndex;
-            for (i = 1, LastIndex = 5; (i <= LastIndex); ++i)
+            for (i = (int)TDirection.dtStop; i <= (int)TDirection.dtDown; ++i)
                 if (Equal(AddPoint[i], Delta))
             {
-                Result_ = (TDirection)(byte)i;
+                Result_ = (TDirection)i;
                 break;
             }
             return Result_;

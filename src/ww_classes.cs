@@ -46,7 +46,7 @@ namespace wwClasses
         {
             if (Borland.Vcl.Math.Unit.InRange(Index, 0, (Length - 1)))
                 return (f_Points[Index] as TwwPoint);
-            else return null; ;
+            else return null;
         }
 
         internal TwwPoint GetTail()
@@ -95,9 +95,7 @@ namespace wwClasses
             Head.Value = i;
             if ((Length > 2))
             {
-                int stop0 = (Length - 2);
-                int idx1 = 1;
-                while (idx1 <= stop0)
+                for (int idx1 = 1; idx1 <= Length - 2; idx1++)
                 {
                     switch (wwUtils.Unit.BodySegment(GetPoint((idx1 + 1)).Position, GetPoint((idx1 - 1)).Position, GetPoint(idx1).Position))
                     {
@@ -126,8 +124,7 @@ namespace wwClasses
                             break;
                     };
                     GetPoint(idx1).Value = i;
-                    idx1++;
-                };
+                }
             };
             if ((Length < 2)) return;
             switch (wwUtils.Unit.CalcDir(GetPoint((Length - 1)).Position, GetPoint(((Length - 1) - 1)).Position, wwTypes.TwwFavoriteType.ftVertical))
@@ -162,16 +159,8 @@ namespace wwClasses
                     p = wwUtils.Unit.MovePoint(Head.Position, Direction);
                     if (World.IsLegal(p) && (IsFree(p, (wwTypes.TwwEntities.weLive | wwTypes.TwwEntities.weNotLive)) || Eat(p)))
                     {
-                        int idx0 = (Length - 1);
-                        if (idx0 >= (1))
-                        {
-                            do
-                            {
-                                GetPoint(idx0).Position = GetPoint((idx0 - 1)).Position;
-                                idx0--;
-                            }
-                            while (!(idx0 == (0)));
-                        };
+                        for (int idx0 = Length - 1; idx0 >= 1; idx0--)
+                            GetPoint(idx0).Position = GetPoint((idx0 - 1)).Position;
                         Head.Position = p;
                         CorrectSegments();
                     }
@@ -218,9 +207,7 @@ namespace wwClasses
             int i;
             if ((aDelta > 0))
             {
-                int stop0 = aDelta;
-                int idx1 = 1;
-                for (i = idx1; i <= stop0; ++i)
+                for (i = 1; i <= aDelta; ++i)
                 {
                     t = new TwwPoint();
                     if ((Length > 0))
@@ -300,9 +287,7 @@ namespace wwClasses
             result = -1;
             if (IsLive)
             {
-                int idx1 = (Length - 1);
-                idx1++;
-                while (--idx1 >= 0)
+                for (int idx1 = Length - 1; idx1 >= 0; idx1--)
                 {
                     if (wwUtils.Unit.Equal(GetPoint(idx1).Position, aPoint))
                     {

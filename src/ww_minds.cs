@@ -33,13 +33,8 @@ namespace wwMinds
         {
             if ((!(Disposed_)))
             {
-                int stop0 = (Count - 1);
-                int idx1 = 0;
-                while (idx1 <= stop0)
-                {
-                    this[idx1].WriteValues(FDataFile);
-                    idx1++;
-                };
+                for (int i = 0; i <= Count - 1; i++)
+                    this[i].WriteValues(FDataFile);
                 FDataFile.Free();
                 Disposed_ = true;
             }
@@ -47,53 +42,39 @@ namespace wwMinds
 
         public TwwMind RandomMind()
         {
-            int idx;
-            int cnt,
-               idx_;
-            int[] arr = new int[(100)-1 + 1];
+            int Weight;
+            int Filled;
+            int[] Slots = new int[100];
             if ((Count > 0))
             {
-                int val0 = 0;
+                int Total = 0;
+                for (int i = 0; i <= Count - 1; i++)
                 {
-                    int stop1 = (Count - 1);
-                    int idx2 = 0;
-                    while (idx2 <= stop1)
-                    {
-                        if ((this[idx2].AverageLength == 0))
-                            val0 = (val0 + 50);
-                        else
-                        {
-                            val0 = (val0 + this[idx2].AverageLength);
-                        }
-                        idx2++;
-                    };
-                };
-                cnt = 0;
-                int stop3 = (Count - 1);
-                int idx4 = 0;
-                while (idx4 <= stop3)
-                {
-                    if ((this[idx4].AverageLength == 0))
-                        idx = (5000/val0);
+                    if ((this[i].AverageLength == 0))
+                        Total = (Total + 50);
                     else
-                        idx = ((this[idx4].AverageLength*100)/val0);
                     {
-                        int stop5 = ((idx+cnt) - 1);
-                        idx_ = cnt;
-                        for (int nnn = idx_; nnn <= stop5; ++nnn)
-                        {
-                            arr[nnn] = idx4;
-                        }
-                    };
-                    this[idx4].Weight = idx;
-                    cnt = (cnt + idx);
-                    idx4++;
-                };
-                cnt = arr[Borland.Delphi.System.Unit.Random(cnt)];
-                return this[cnt];
+                        Total = (Total + this[i].AverageLength);
+                    }
+                }
+                Filled = 0;
+                for (int i = 0; i <= Count - 1; i++)
+                {
+                    if ((this[i].AverageLength == 0))
+                        Weight = (5000/Total);
+                    else
+                        Weight = ((this[i].AverageLength*100)/Total);
+                    for (int j = Filled; j <= Filled + Weight - 1; ++j)
+                    {
+                        Slots[j] = i;
+                    }
+                    this[i].Weight = Weight;
+                    Filled = (Filled + Weight);
+                }
+                return this[Slots[Borland.Delphi.System.Unit.Random(Filled)]];
             }
             else
-                return null; ;
+                return null;
         }
 
         public void AddMind(TwwMind aMind)
