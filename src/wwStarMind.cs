@@ -9,7 +9,7 @@ namespace wwStarMind
         internal static int CompareCost(object Item1, object Item2)
         {
             int Result_;
-            Result_ = (int)Borland.Vcl.Math.Unit.CompareValue(((TwwNode)Item1).Cost, ((TwwNode)Item2).Cost);
+            Result_ = Borland.Vcl.Math.Unit.CompareValue(((TwwNode)Item1).Cost, ((TwwNode)Item2).Cost);
             return Result_;
         }
 

@@ -65,7 +65,7 @@ namespace wwDummyMind
                     {
                         Dirs = (TDirections)(((byte)Dirs & ~(1 << (byte)Result)));
                     }
-                    if (Dirs == ((TDirections)(0)))
+                    if (Dirs == 0)
                     {
                         Result = TDirection.dtStop;
                         break;

@@ -111,8 +111,8 @@ namespace wwSimpleMind
                         wwUtils.Unit.MovePoint(TempWorm.Head.Position, Result, ref F);
                     }
                 }
-                while (!(this.IsFree(F)) && (Dirs != ((SimpleDirections)(0))));
-                if (Dirs == ((SimpleDirections)(0)))
+                while (!(this.IsFree(F)) && (Dirs != 0));
+                if (Dirs == 0)
                 {
                     Result = TDirection.dtStop;
                 }

@@ -27,9 +27,7 @@ namespace wwVelvavelMinds
             TDirection FHeadDir;
             TDirections Dirs;
             TwwWorm TempWorm;
-            TCarefullMind Self;
-            Self = this;
-            TempWorm = ((TwwWorm)(Self.Thing));
+            TempWorm = ((TwwWorm)(this.Thing));
             if (TempWorm.Length < 50)
             {
                 TempWorm.Favorite = wwUtils.Unit.InvertFavorite(TempWorm.Favorite);
@@ -45,7 +43,7 @@ namespace wwVelvavelMinds
                 }
             }
             wwUtils.Unit.MovePoint(TempWorm.Head.Position, Result, ref Move.NewHead);
-            if (!HasFreeSpace(ref Move, Self))
+            if (!HasFreeSpace(ref Move, this))
             {
                 Dirs = TDirections.dtLeft | TDirections.dtUp | TDirections.dtRight | TDirections.dtDown;
                 do
@@ -57,8 +55,8 @@ namespace wwVelvavelMinds
                     Result = wwUtils.Unit.ShiftDir(Result);
                     wwUtils.Unit.MovePoint(TempWorm.Head.Position, Result, ref Move.NewHead);
                 }
-                while (!(HasFreeSpace(ref Move, Self)) && (Dirs != ((TDirections)(0))));
-                if (Dirs == ((TDirections)(0)))
+                while (!(HasFreeSpace(ref Move, this)) && (Dirs != 0));
+                if (Dirs == 0)
                 {
                     Result = TDirection.dtStop;
                 }
@@ -211,8 +209,8 @@ namespace wwVelvavelMinds
                     Result = wwUtils.Unit.ShiftDir(Result);
                     wwUtils.Unit.MovePoint(TempWorm.Head.Position, Result, ref f.NewHead[0]);
                 }
-                while (!(CanExtendPath(this, ref f, 1)) && (Dirs != ((TDirections)(0))));
-                if (Dirs == ((TDirections)(0)))
+                while (!(CanExtendPath(this, ref f, 1)) && (Dirs != 0));
+                if (Dirs == 0)
                 {
                     Result = TDirection.dtStop;
                 }

@@ -22,7 +22,7 @@ namespace wwWorms
         {
             if (this.f_Mind != null)
             {
-                this.Target = (TwwTarget)this.f_Mind.FindTarget(this);
+                this.Target = this.f_Mind.FindTarget(this);
             }
         }
 
@@ -82,7 +82,7 @@ namespace wwWorms
 
         public override bool Eat(TPoint aPOint)
         {
-            TwwThing ta;
+            TwwThing aThing;
             if (this.Target != null && wwUtils.Unit.Equal(aPOint, this.Target.Head.Position))
             {
                 this.Enlarge((this.Target as TwwTarget).Power);
@@ -91,10 +91,10 @@ namespace wwWorms
                 this.Target = null;
                 return true;
             }
-            ta = this.World.ThingAt(aPOint);
-            if (ta != null)
+            aThing = this.World.ThingAt(aPOint);
+            if (aThing != null)
             {
-                if (ta.Entity != TwwEntity.weNotLive)
+                if (aThing.Entity != TwwEntity.weNotLive)
                 {
                     return false;
                 }
@@ -132,10 +132,6 @@ namespace wwWorms
         public override void Ressurect()
         {
             int i;
-            TPoint ta;
-            TPoint tb;
-            TPoint tc;
-            TPoint td;
             base.Ressurect();
             this.f_Mind = this.f_MindCenter.RandomMind();
             if (this.f_Mind != null)
@@ -147,17 +143,11 @@ namespace wwWorms
             for (i = 1; i <= this.Length - 2; i++)
             {
                 this[i].Position = this.Head.Position;
-                ta = this[i].Position;
-                tb = this.Head.Position;
-                ta.X = tb.X - i;
-                this[i].Position = ta;
+                this[i].Position.X = this.Head.Position.X - i;
                 this[i].Value = 2;
             }
             this.Tail.Position = this.Head.Position;
-            tc = this[i].Position;
-            td = this.Tail.Position;
-            tc.X = td.X - i;
-            this.Tail.Position = tc;
+            this.Tail.Position.X = this.Tail.Position.X - i;
             this.Tail.Value = 12;
             this.FTargetCount = 0;
         }
@@ -165,21 +155,21 @@ namespace wwWorms
         public TDirection ToHead(TPoint A)
         {
             int Index;
-            TDirection ta;
-            ta = TDirection.dtStop;
+            TDirection Result;
+            Result = TDirection.dtStop;
             Index = this.PointIndex(A);
             if (Index > 0)
             {
-                ta = wwUtils.Unit.CalcDir(A, this[Index - 1].Position, TwwFavoriteType.ftVertical);
+                Result = wwUtils.Unit.CalcDir(A, this[Index - 1].Position, TwwFavoriteType.ftVertical);
             }
-            return ta;
+            return Result;
         }
 
         public TDirection ToTail(TPoint A)
         {
             int Index;
-            TDirection ta;
-            ta = TDirection.dtStop;
+            TDirection Result;
+            Result = TDirection.dtStop;
             Index = this.PointIndex(A);
             if (Index != -1)
             {
@@ -195,10 +185,10 @@ namespace wwWorms
                         Index--;
                         A = this[Index].Position;
                     }
-                    ta = wwUtils.Unit.CalcDir(A, this[Index + 1].Position, TwwFavoriteType.ftVertical);
+                    Result = wwUtils.Unit.CalcDir(A, this[Index + 1].Position, TwwFavoriteType.ftVertical);
                 }
             }
-            return ta;
+            return Result;
         }
 
         public TDirection ToNeck()
