@@ -68,7 +68,7 @@ namespace wwVelvavelMinds
         {
             TDirection FDir;
             bool Result = false;
-            int Position;
+            int Counter;
             int Index;
             TDirection NearDir;
             TPoint Near = default(TPoint);
@@ -76,7 +76,7 @@ namespace wwVelvavelMinds
             if (Self.IsFree(Move.NewHead))
             {
                 NearDir = TDirection.dtStop;
-                Position = 4;
+                Counter = 4;
                 do
                 {
                     NearDir++;
@@ -97,9 +97,9 @@ namespace wwVelvavelMinds
                         }
                         while (!(Index == 0));
                     }
-                    Position--;
+                    Counter--;
                 }
-                while (!(Position == 0));
+                while (!(Counter == 0));
             }
             else
             {
