@@ -61,11 +61,8 @@ namespace wwStarMind
                             Neighbour.CostFromStart = NewCost;
                             f_Closed.RemoveNode(Neighbour);
                             f_Open.RemoveNode(Neighbour);
-                            if (!f_Open.HaveNode(Neighbour))
-                            {
-                                f_Open.AddNode(Neighbour);
-                                Need_Nb = false;
-                            }
+                            f_Open.AddNode(Neighbour);
+                            Need_Nb = false;
                         }
                     }
                     if (Need_Nb)
