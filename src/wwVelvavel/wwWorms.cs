@@ -147,7 +147,7 @@ namespace wwWorms
                 this[i].Value = 2;
             }
             this.Tail.Position = this.Head.Position;
-            this.Tail.Position.X = this.Tail.Position.X - i;
+            this.Tail.Position.X = this.Head.Position.X - i;
             this.Tail.Value = 12;
             this.FTargetCount = 0;
         }
